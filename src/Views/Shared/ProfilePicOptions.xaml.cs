@@ -1,0 +1,50 @@
+using System;
+using Rg.Plugins.Popup.Extensions;
+using Rg.Plugins.Popup.Services;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Animations;
+using GymAndPAapp.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace GymAndPAapp.Views.Shared
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ProfilePicOptions : PopupPage
+    {
+        IAuthenticationService auth;
+        public ProfilePicOptions()
+        {
+            // The global instance is requested, so every caller gets the same authentication
+            // service.
+            auth = DependencyService.Get<IAuthenticationService>(DependencyFetchTarget.GlobalInstance);
+            App._variable5 = GetType().Name;
+            InitializeComponent();
+        }
+
+        private async void Button_Clicked(object sender, EventArgs e)
+        {
+            await PopupNavigation.Instance.PushAsync(new AddImage(), true);
+        }
+
+        private async void Button_Clicked_1(object sender, EventArgs e)
+        {
+            await FireAssistant.DelImage(App._variable);
+            App.profile = null;
+            // Anyone with no client record goes to the trainer home, so the role test rests only
+            // on this lookup.
+            if (await FireAssistant.GetClient(auth.GetUser()) != null)
+            {
+                // Every popup is closed before MainPage is replaced, so none stays stacked over
+                // the new home screen.
+                await PopupNavigation.Instance.PopAllAsync(true);
+                Application.Current.MainPage = new NavigationPage(new TabbedClient());
+            }
+            else
+            {
+                await PopupNavigation.Instance.PopAllAsync(true);
+                Application.Current.MainPage = new NavigationPage(new TabbedTrainer());
+            }
+        }
+    }
+}
