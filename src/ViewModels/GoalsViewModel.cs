@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Xamarin.Forms;
-using GymAndPAapp.Models;
 
 namespace GymAndPAapp.ViewModels
 {

@@ -1,6 +1,5 @@
 using GymAndPAapp.Tables;
 using GymAndPAapp.ViewModels;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.Generic;
 using Xamarin.Forms;

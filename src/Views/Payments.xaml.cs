@@ -14,14 +14,14 @@ namespace GymAndPAapp.Views
     {
         public Payments()
         {
-            App.chosenpage = this.GetType().Name;
+            App._variable5 = this.GetType().Name;
             NavigationPage.SetHasNavigationBar(this, false);
             InitializeComponent();
         }
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            List<Tables.Payments> pays = await FireAssistant.GetPayments(App.TrainerID);
+            List<Tables.Payments> pays = await FireAssistant.GetPayments(App._variable);
             paymentlist.ItemsSource = pays;
         }
     }

@@ -1,10 +1,8 @@
-using GymAndPAapp.Models.DataModels;
 using GymAndPAapp.Views.Trainers;
 using GymAndPAapp.ViewModels;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using GymAndPAapp.ViewModels.DataBaseService;
 using System.Net;
 using System.IO;
 using Rg.Plugins.Popup.Services;

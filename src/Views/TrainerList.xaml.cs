@@ -27,7 +27,7 @@ namespace GymAndPAapp.Views
 
         private async void Trainerlist_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            var selectedtrainer = e.Item as Trainers;
+            var selectedtrainer = e.Item as Tables.Trainers;
             await PopupNavigation.Instance.PushAsync(new SelectedTrainer(selectedtrainer.UserName));
         }
 

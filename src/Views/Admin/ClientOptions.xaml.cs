@@ -22,7 +22,7 @@ namespace GymAndPAapp.Views.Admin
         private async void Button_Clicked_2(object sender, EventArgs e)
         {
             // A username with no matching client sends nothing and shows no message.
-            Clients Client = await FireAssistant.CheckUsernameClient(Username);
+            Tables.Clients Client = await FireAssistant.CheckUsernameClient(Username);
             if (Client != null)
             {
                 // The recovery goes to the email stored on the client record.

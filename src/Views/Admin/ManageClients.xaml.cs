@@ -19,7 +19,7 @@ namespace GymAndPAapp.Views.Admin
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            List<Clients> list = await FireAssistant.GetAllClients();
+            List<Tables.Clients> list = await FireAssistant.GetAllClients();
             clientlist.ItemsSource = list;
 
             clientlist.ItemTapped += Clientlist_ItemTapped;
@@ -27,7 +27,7 @@ namespace GymAndPAapp.Views.Admin
 
         private async void Clientlist_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            if (e.Item is Clients clients) await PopupNavigation.Instance.PushAsync(new Views.Admin.ClientOptions(clients.UserName), true);
+            if (e.Item is Tables.Clients clients) await PopupNavigation.Instance.PushAsync(new Views.Admin.ClientOptions(clients.UserName), true);
         }
 
         private void Button_Clicked(object sender, EventArgs e)

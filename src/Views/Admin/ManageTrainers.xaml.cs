@@ -20,7 +20,7 @@ namespace GymAndPAapp.Views.Admin
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            List<Trainers> llist = await FireAssistant.GetAllTrainers();
+            List<Tables.Trainers> llist = await FireAssistant.GetAllTrainers();
             trainerlist.ItemsSource = llist;
             trainerlist.ItemTapped -= Trainerlist_ItemTapped;
             trainerlist.ItemTapped += Trainerlist_ItemTapped;
@@ -28,7 +28,7 @@ namespace GymAndPAapp.Views.Admin
 
         private async void Trainerlist_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            Trainers clickedTrainer = e.Item as Trainers;
+            Tables.Trainers clickedTrainer = e.Item as Tables.Trainers;
             await PopupNavigation.Instance.PushAsync(new TrainerOptions(clickedTrainer.UserName));
         }
 

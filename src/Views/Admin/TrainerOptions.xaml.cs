@@ -24,7 +24,7 @@ namespace GymAndPAapp.Views.Admin
         private async void Button_Clicked_2(object sender, EventArgs e)
         {
             // When no trainer has this username, nothing is shown and the popup stays open.
-            Trainers t = await FireAssistant.CheckUsernameTrainer(Username);
+            Tables.Trainers t = await FireAssistant.CheckUsernameTrainer(Username);
             if (t != null)
             {
                 await auth.AdminRecoveryAsync(t.PaypalAddress);

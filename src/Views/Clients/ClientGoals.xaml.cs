@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using GymAndPAapp.Tables;
 using GymAndPAapp.ViewModels;
 using Rg.Plugins.Popup.Services;
-using Rg.Plugins.Popup;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GymAndPAapp.ViewModels;
-using GymAndPAapp.Views.Trainer.Voids;
 using Rg.Plugins.Popup.Services;
 using GymAndPAapp.Views.Trainer;
 

@@ -22,7 +22,7 @@ namespace GymAndPAapp.Views.Trainers
         protected async override void OnAppearing()
         {           
             base.OnAppearing();
-            List<Clients> gi = await FireAssistant.GetTrainerClients(App._variable);
+            List<Tables.Clients> gi = await FireAssistant.GetTrainerClients(App._variable);
             clientlist.ItemsSource = gi;          
         }
 

@@ -1,0 +1,8 @@
+namespace GymAndPAapp.Tables
+{
+    public class Admin
+    {
+        public string UserName { get; set; }
+        public string Token { get; set; }
+    }
+}
