@@ -137,6 +137,10 @@ namespace Phone
             for (int round = 0; round < 100; round++)
             {
                 mainThread.Pump();
+                // A renderer makes the rows it shows before the screen is drawn.
+                foreach (var list in Chain().Where(p => !(p is IPageContainer<Page>)).SelectMany(Visible).OfType<ListView>().ToList())
+                    Cells(list);
+                mainThread.Pump();
                 var chain = Chain();
                 var gone = onScreen.Where(p => !chain.Contains(p)).Reverse().ToList();
                 var come = chain.Where(p => !onScreen.Contains(p)).ToList();
