@@ -729,7 +729,7 @@ namespace GymAndPAapp.ViewModels
                   .Child("Clients")
                   .OnceAsync<Clients>()).Where(a => a.Object.UserName == username).FirstOrDefault();
 
-                await firebase.Child("Clients").Child(client.Key).PutAsync(new Clients() { UserName = username, Token = client.Object.Token, TrainerName = TrainerName, PlanTitle = client.Object.PlanTitle });
+                await firebase.Child("Clients").Child(client.Key).PutAsync(new Clients() { UserName = username, Token = client.Object.Token, TrainerName = TrainerName, PlanTitle = client.Object.PlanTitle, Email = client.Object.Email });
                 return true;
 
             }
@@ -747,7 +747,7 @@ namespace GymAndPAapp.ViewModels
                   .Child("Clients")
                   .OnceAsync<Clients>()).Where(a => a.Object.Token == token).FirstOrDefault();
 
-                await firebase.Child("Clients").Child(client.Key).PutAsync(new Clients() { UserName = client.Object.UserName, Token = client.Object.Token, TrainerName = client.Object.TrainerName, PlanTitle = Title });
+                await firebase.Child("Clients").Child(client.Key).PutAsync(new Clients() { UserName = client.Object.UserName, Token = client.Object.Token, TrainerName = client.Object.TrainerName, PlanTitle = Title, Email = client.Object.Email });
                 return true;
 
             }
@@ -805,6 +805,7 @@ namespace GymAndPAapp.ViewModels
                         Token = toUpdateClient.Object.Token,
                         TrainerName = toUpdateClient.Object.TrainerName,
                         PlanTitle = plantitle,
+                        Email = toUpdateClient.Object.Email,
                     });
                 }
                 await firebase.Child("Plans").Child(toUpdatePlan.Key).PutAsync(new Plans()

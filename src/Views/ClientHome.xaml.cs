@@ -87,7 +87,7 @@ namespace GymAndPAapp.Views
 
 
                     WebClient webClient = new WebClient();
-                    var filename = await new FirebaseStorage("storage-bucket.example").Child("ProfilePics").Child(retrieved1 + ".jpeg").GetDownloadUrlAsync();
+                    var filename = await new FirebaseStorage("fitness-tracker.example").Child("ProfilePics").Child(retrieved1 + ".jpeg").GetDownloadUrlAsync();
                     var imgbyte = webClient.DownloadData(filename);
                     App.profile = ImageSource.FromStream(() => new MemoryStream(imgbyte));
                     imgChoose.Source = ImageSource.FromStream(() => new MemoryStream(imgbyte));

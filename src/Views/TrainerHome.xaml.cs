@@ -53,7 +53,7 @@ namespace GymAndPAapp.Views
                         try
                         {
                             WebClient webClient = new WebClient();
-                            Url = await new Firebase.Storage.FirebaseStorage("YOUR_FIREBASE_STORAGE_BUCKET")
+                            Url = await new Firebase.Storage.FirebaseStorage("fitness-tracker.example")
                              .Child("ProfilePics")
                              .Child(name + ".jpeg")
                              .GetDownloadUrlAsync();

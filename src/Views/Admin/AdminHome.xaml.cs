@@ -53,7 +53,7 @@ namespace GymAndPAapp.Views.Admin
 
                     var client = new WebClient();
 
-                    downloadurl = await new FirebaseStorage("YOUR_FIREBASE_STORAGE_BUCKET")
+                    downloadurl = await new FirebaseStorage("fitness-tracker.example")
                    .Child("ProfilePics")
                    .Child(email + ".jpeg").GetDownloadUrlAsync();
 

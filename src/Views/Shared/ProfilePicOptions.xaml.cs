@@ -30,8 +30,8 @@ namespace GymAndPAapp.Views.Shared
         {
             await FireAssistant.DelImage(App._variable);
             App.profile = null;
-            // Anyone with no client record goes to the trainer home, so the role test rests only
-            // on this lookup.
+            // A client goes to the client home, a trainer to the trainer home, anyone else to the
+            // administrator home.
             if (await FireAssistant.GetClient(auth.GetUser()) != null)
             {
                 // Every popup is closed before MainPage is replaced, so none stays stacked over
@@ -39,10 +39,15 @@ namespace GymAndPAapp.Views.Shared
                 await PopupNavigation.Instance.PopAllAsync(true);
                 Application.Current.MainPage = new NavigationPage(new TabbedClient());
             }
-            else
+            else if (await FireAssistant.GetTrainer(auth.GetUser()) != null)
             {
                 await PopupNavigation.Instance.PopAllAsync(true);
                 Application.Current.MainPage = new NavigationPage(new TabbedTrainer());
+            }
+            else
+            {
+                await PopupNavigation.Instance.PopAllAsync(true);
+                Application.Current.MainPage = new NavigationPage(new Admin.TabbedAdmin());
             }
         }
     }
