@@ -38,11 +38,11 @@ namespace Firebase.Storage
         string FilePath => Services.DataFolder.PathOf(path);
 
         /// <summary>Stores the stream's bytes and gives the file's download URL.</summary>
-        public async Task<string> PutAsync(Stream stream)
+        public Task<string> PutAsync(Stream stream)
         {
             using (var file = File.Create(FilePath))
-                await stream.CopyToAsync(file);
-            return await GetDownloadUrlAsync();
+                stream.CopyTo(file);
+            return GetDownloadUrlAsync();
         }
 
         public Task DeleteAsync()
