@@ -26,16 +26,17 @@ namespace GymAndPAapp.Tests
         protected AppTest()
         {
             Environment.SetEnvironmentVariable("GYMAPP_DATA", Data);
-            foreach (var field in typeof(App).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            App._VarArray = new List<string>();
-            PopupNavigation.Instance.PopAllAsync();
             PayPalHttp.HttpClient.PayoutsAccepted = false;
             Start();
         }
 
+        /// <summary>Launches the app anew, with the state a new process would have.</summary>
         protected void Start()
         {
+            foreach (var field in typeof(App).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+            App._VarArray = new List<string>();
+            PopupNavigation.Instance.PopAllAsync();
             Phone.Phone.Init();
             DependencyService.Register<IAuthenticationService, Phone.AuthenticationService>();
             phone = new Phone.Phone(new App());
@@ -46,7 +47,10 @@ namespace GymAndPAapp.Tests
         protected string Run(params string[] commands)
         {
             foreach (var command in commands)
+            {
                 screen = phone.Run(command);
+                Assert.False(screen.StartsWith("no such element"), screen);
+            }
             return screen;
         }
 
@@ -64,6 +68,26 @@ namespace GymAndPAapp.Tests
         protected string Login(string email, string password = "secret123")
         {
             return Run("type Email = " + email, "type Password = " + password, "tap Login");
+        }
+
+        /// <summary>Makes the user an administrator, as is done in the cloud console.</summary>
+        protected void MakeAdmin(string user)
+        {
+            var client = FireAssistant.CheckUsernameClient(user).Result;
+            FireAssistant.AddAdmin(user, client.Token).Wait();
+            FireAssistant.DeleteClient(user, client.Token).Wait();
+        }
+
+        /// <summary>Adds a plan with the same exercises on every day of the week.</summary>
+        protected void AddPlan(string trainer, string title, string day, string client = null)
+        {
+            FireAssistant.AddPlan(trainer, title, day, day, day, day, day, day, day, title + " description", "2000",
+                "https://example.com/" + title, "15", client).Wait();
+        }
+
+        protected void ChooseTrainer(string client, string trainer)
+        {
+            FireAssistant.UpdateClient2(client, trainer).Wait();
         }
 
         public void Dispose()
