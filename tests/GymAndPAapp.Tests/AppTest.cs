@@ -19,6 +19,9 @@ namespace GymAndPAapp.Tests
     /// </summary>
     public abstract class AppTest : IDisposable
     {
+        /// <summary>A day of a plan as the plan pages write it: two exercises.</summary>
+        protected const string Day = "Squat 3 Sets of 10 Reps ,Bench Press 4 Sets of 8 Reps ,";
+
         protected readonly string Data = Path.Combine(Path.GetTempPath(), "gymapp-" + Guid.NewGuid().ToString("N"));
         protected Phone.Phone phone;
         protected string screen;

@@ -5,8 +5,6 @@ namespace GymAndPAapp.Tests
 {
     public class ClientTests : AppTest
     {
-        const string Day = "Squat 3 Sets of 10 Reps ,Bench Press 4 Sets of 8 Reps ,";
-
         public ClientTests()
         {
             Register("tom", "tom@example.com", trainer: true);

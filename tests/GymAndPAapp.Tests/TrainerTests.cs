@@ -6,8 +6,6 @@ namespace GymAndPAapp.Tests
 {
     public class TrainerTests : AppTest
     {
-        const string Day = "Squat 3 Sets of 10 Reps ,Bench Press 4 Sets of 8 Reps ,";
-
         public TrainerTests()
         {
             Register("tom", "tom@example.com", trainer: true);
@@ -63,7 +61,7 @@ namespace GymAndPAapp.Tests
             Assert.Contains("- Power | Heavy days\n", Run("tap Ok"));
 
             var plan = FireAssistant.GetPlan2("tom", "Power").Result;
-            Assert.Equal("Squat 3 Sets of 10 Reps ,Bench Press 4 Sets of 8 Reps ,", plan.Monday);
+            Assert.Equal(Day, plan.Monday);
             Assert.Equal("Rest,", plan.Sunday);
             Assert.Equal(("25", "2800", "alice", true), (plan.Fee, plan.Calorie, plan.Client, plan.active));
         }
