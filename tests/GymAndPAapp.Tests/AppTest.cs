@@ -93,6 +93,11 @@ namespace GymAndPAapp.Tests
             FireAssistant.UpdateClient2(client, trainer).Wait();
         }
 
+        protected void GivePlan(string client, string plan)
+        {
+            FireAssistant.UpdateClient3(FireAssistant.CheckUsernameClient(client).Result.Token, plan).Wait();
+        }
+
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("GYMAPP_DATA", null);

@@ -15,11 +15,6 @@ namespace GymAndPAapp.Tests
             AddPlan("tina", "Yoga", Day);
         }
 
-        void Buy(string plan)
-        {
-            FireAssistant.UpdateClient3(FireAssistant.CheckUsernameClient("alice").Result.Token, plan).Wait();
-        }
-
         [Fact]
         public void ChooseATrainerFromTheListAfterSeeingTheirPlans()
         {
@@ -140,7 +135,7 @@ namespace GymAndPAapp.Tests
         public void DailyWorkoutTicksOffTodaysExercisesUntilTheDayIsCompleted()
         {
             ChooseTrainer("alice", "tom");
-            Buy("Cardio");
+            GivePlan("alice", "Cardio");
             Login("alice@example.com");
 
             Run("tap Daily Workout");
@@ -163,7 +158,7 @@ namespace GymAndPAapp.Tests
         {
             AddPlan("tom", "Rest Week", "Rest,");
             ChooseTrainer("alice", "tom");
-            Buy("Rest Week");
+            GivePlan("alice", "Rest Week");
             Login("alice@example.com");
 
             Run("tap Daily Workout");

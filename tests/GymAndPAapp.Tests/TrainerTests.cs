@@ -30,7 +30,7 @@ namespace GymAndPAapp.Tests
         public void MyClientsListsTheClientsWhoChoseMe()
         {
             ChooseTrainer("alice", "tom");
-            FireAssistant.UpdateClient3(FireAssistant.CheckUsernameClient("alice").Result.Token, "Cardio").Wait();
+            GivePlan("alice", "Cardio");
             Login("tom@example.com");
 
             Assert.StartsWith("== TrainersClients ==", Run("tap Clients"));
@@ -83,7 +83,7 @@ namespace GymAndPAapp.Tests
         public void EditAPlanRenamesItForItsClients()
         {
             ChooseTrainer("alice", "tom");
-            FireAssistant.UpdateClient3(FireAssistant.CheckUsernameClient("alice").Result.Token, "Cardio").Wait();
+            GivePlan("alice", "Cardio");
             Login("tom@example.com");
             Run("tap Plans", "tap Cardio", "tap Edit");
             FillWeek();
