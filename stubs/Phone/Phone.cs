@@ -1,5 +1,5 @@
 // Stand-in for the phone (and its Xamarin.Forms renderers): shows the app's pages as text and takes
-// the user's commands (type, tap, pick, check, tab), one a line. Tests use Run the same way.
+// the user's commands (type, tap, pick, check, tab, back), one a line. Tests use Run the same way.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,7 +58,7 @@ namespace Phone
                 case "tap":
                     return alerts.Count > 0 ? TapAlert(rest) : Tap(rest, scope);
                 case "type":
-                    var input = scope.OfType<InputView>().FirstOrDefault(v => Placeholder(v) == name);
+                    var input = scope.OfType<InputView>().FirstOrDefault(v => Placeholder(v)?.Trim() == name);
                     if (input != null)
                         input.Text = value;
                     return input != null;
@@ -79,6 +79,14 @@ namespace Phone
                     if (tab != null)
                         tabs.CurrentPage = tab;
                     return tab != null;
+                case "back":
+                    // The back button closes the top popup, else goes back a page where there is one.
+                    if (PopupNavigation.Instance.PopupStack.Count > 0)
+                    {
+                        PopupNavigation.Instance.PopAsync();
+                        return true;
+                    }
+                    return app.MainPage.SendBackButtonPressed();
                 default:
                     return false;
             }

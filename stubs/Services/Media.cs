@@ -1,7 +1,7 @@
 // Stand-in for the Xam.Plugin.Media library (not served here) and the phone's gallery and camera:
 // the gallery is the folder gallery/ in the data folder, and a pick gives its newest image, or null
-// (a cancelled pick) when it is empty. This machine has no camera.
-using System;
+// (a cancelled pick) when it is empty. The camera, a device, is a plain stand-in: a photo taken is the
+// newest image in the folder camera/ of the data folder, or null (a cancelled shot) when there is none.
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -16,8 +16,8 @@ namespace Plugin.Media
 
     public class MediaImplementation
     {
-        public bool IsCameraAvailable => false;
-        public bool IsTakePhotoSupported => false;
+        public bool IsCameraAvailable => true;
+        public bool IsTakePhotoSupported => true;
 
         public Task<bool> Initialize()
         {
@@ -26,14 +26,19 @@ namespace Plugin.Media
 
         public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null)
         {
-            var gallery = new DirectoryInfo(Services.DataFolder.PathOf("gallery"));
-            var newest = gallery.Exists ? gallery.GetFiles().OrderByDescending(f => f.LastWriteTimeUtc).FirstOrDefault() : null;
-            return Task.FromResult(newest == null ? null : new MediaFile(newest.FullName));
+            return Newest("gallery");
         }
 
         public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options)
         {
-            throw new NotSupportedException("No camera available.");
+            return Newest("camera");
+        }
+
+        static Task<MediaFile> Newest(string folder)
+        {
+            var images = new DirectoryInfo(Services.DataFolder.PathOf(folder));
+            var newest = images.Exists ? images.GetFiles().OrderByDescending(f => f.LastWriteTimeUtc).FirstOrDefault() : null;
+            return Task.FromResult(newest == null ? null : new MediaFile(newest.FullName));
         }
     }
 }

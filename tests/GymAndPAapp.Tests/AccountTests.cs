@@ -107,7 +107,7 @@ namespace GymAndPAapp.Tests
         }
 
         [Fact]
-        public void ProfilePictureFromTheGalleryIsShownAndRemoved()
+        public void ProfilePictureFromTheGalleryOrCameraIsShownAndRemoved()
         {
             Directory.CreateDirectory(Path.Combine(Data, "gallery"));
             File.WriteAllBytes(Path.Combine(Data, "gallery", "me.jpg"), new byte[1234]);
@@ -121,6 +121,9 @@ namespace GymAndPAapp.Tests
             Run("tap image", "tap Add Image", "tap Gallery");
             Assert.Contains("[image: 1234 bytes]", Run("tap Trainers", "tap Return"));
             Assert.Contains("[image: stock.jpg]", Run("tap image", "tap Remove Image"));
+            Directory.CreateDirectory(Path.Combine(Data, "camera"));
+            File.WriteAllBytes(Path.Combine(Data, "camera", "shot.jpg"), new byte[567]);
+            Assert.Contains("[image: 567 bytes]", Run("tap image", "tap Add Image", "tap Camera"));
 
             Start();
             Login("tom@example.com");

@@ -47,6 +47,8 @@ namespace GymAndPAapp.Tests
             Run("tap Cardio");
             Assert.Contains("== popup ClientSelectedPlan ==\nCardio\nDescription:\nCardio description\nPreview of plan\nMonday\n- Squat 3 Sets of 10 Reps \n", screen);
             Assert.Contains("€ 15\n(Purchase Plan)", screen);
+            Assert.DoesNotContain("== popup", Run("back"));
+            Assert.Contains("== popup ClientSelectedPlan ==\nForAlice\n", Run("tap ForAlice"));
         }
 
         [Fact]
