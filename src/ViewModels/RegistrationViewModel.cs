@@ -62,11 +62,11 @@ namespace GymAndPAapp.ViewModels
             }
             else if (Password.Length >= 8 && Password.Any(ch => char.IsNumber(ch)))
             {
-                var authHandler = auth.SignUpWithEmail(Email, Password);
+                var authHandler = await auth.SignUpWithEmail(Email, Password);
                 string user;
                 user = await auth.LoginWithEmail(Email, Password);
 
-                if (authHandler != null)
+                if (!string.IsNullOrEmpty(authHandler))
                 {
                     if (CheckedBox == true)
                     {

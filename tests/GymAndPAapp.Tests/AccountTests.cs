@@ -47,6 +47,8 @@ namespace GymAndPAapp.Tests
             Assert.Contains("!! Password Invaild:", Run("tap Register"));
             Run("tap OK", "type Password = short1", "type Confirm Password = short1");
             Assert.Contains("!! Password Invaild:", Run("tap Register"));
+            Run("tap OK", "type Email = alice@example.com", "type Password = secret123", "type Confirm Password = secret123");
+            Assert.Contains("!! ERROR: Account Not Created (ok)", Run("tap Register"));
 
             Assert.DoesNotContain("other", Database);
         }
