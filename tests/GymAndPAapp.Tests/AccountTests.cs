@@ -126,6 +126,8 @@ namespace GymAndPAapp.Tests
             Directory.CreateDirectory(Path.Combine(Data, "camera"));
             File.WriteAllBytes(Path.Combine(Data, "camera", "shot.jpg"), new byte[567]);
             Assert.Contains("[image: 567 bytes]", Run("tap image", "tap Add Image", "tap Camera"));
+            File.WriteAllBytes(Path.Combine(Data, "camera", "shot.jpg"), new byte[890]);
+            Assert.Contains("[image: 890 bytes]", Run("tap image", "tap Add Image", "tap Camera"));
 
             Start();
             Login("tom@example.com");

@@ -83,6 +83,7 @@ namespace GymAndPAapp.Views.Shared
                 }
                 await PopupNavigation.Instance.PopAllAsync();
                 await FireAssistant.SaveImage(this.file.GetStream(), App._variable);
+                App.profile = null;
                 var token = auth.GetUser();
                 var client = await FireAssistant.GetClient(token);
                 // Both lookups always run, even when a client record is found.
