@@ -65,14 +65,14 @@ namespace GymAndPAapp.ViewModels
         {
             try
             {
-                var exlist = GetExcercises();
+                var exlist = await GetExcercises();
                 var exlistid = 1;
-                if (exlist.Id == 1)
+                if (exlist.Count == 0)
                 {
                     exlistid = 1;
                 }
                 else
-                    exlistid = exlist.Id;
+                    exlistid = exlist.Max(a => a.id) + 1;
 
                 Exercises clients = new Exercises
                 {

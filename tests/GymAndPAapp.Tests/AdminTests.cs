@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using GymAndPAapp.ViewModels;
 using Xunit;
 
@@ -44,9 +45,11 @@ namespace GymAndPAapp.Tests
         [Fact]
         public void AddedExercisesAreOfferedInThePlanPickers()
         {
+            FireAssistant.firebase.Child("Exercises").PostAsync(new Tables.Exercises { id = 1, name = "Lunge" }).Wait();
             Login("root@example.com");
             Run("tap Add Exercise", "type Exercise name = Squat", "tap Add Exercise", "type Exercise name = Deadlift", "tap Add Exercise");
             Assert.StartsWith("== AdminHome ==", Run("tap Return"));
+            Assert.Equal(new[] { 1, 2, 3 }, FireAssistant.GetExcercises().Result.Select(e => e.id));
 
             Start();
             Login("tom@example.com");
