@@ -35,6 +35,7 @@ namespace GymAndPAapp.Views
             InitializeComponent();
             UserName = App._variable;
             OldPlan = App._variable4;
+            App._variable9 = 0;
             base.OnAppearing();
             this.SetValue(NavigationPage.HasNavigationBarProperty, false);
             App._variable5 = this.GetType().Name;

@@ -33,6 +33,7 @@ namespace GymAndPAapp.Views
         {
 
             UserName = App._variable;
+            App._variable9 = 0;
             base.OnAppearing();
 
             NavigationPage.SetHasNavigationBar(this, false);

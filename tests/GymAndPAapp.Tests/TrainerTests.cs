@@ -52,7 +52,7 @@ namespace GymAndPAapp.Tests
         public void AddAPlanDayByDay()
         {
             Login("tom@example.com");
-            Run("tap Plans", "tap Add Plan");
+            Run("tap Plans", "tap Add Plan", "tap Next Day", "tap Next Day", "back", "tap Add Plan");
             FillWeek();
 
             Run("type Plan Title = Power", "type Description = Heavy days", "type Fee € = 25", "type Daily Calorie intake = 2800",
