@@ -36,6 +36,7 @@ namespace GymAndPAapp.Views
                     Text ="Error please try again.",
                 };
             }
+            planlist.ItemTapped -= Planlist_ItemTapped;
             planlist.ItemTapped += Planlist_ItemTapped;
         }
         private async void Planlist_ItemTapped(object sender, ItemTappedEventArgs e)

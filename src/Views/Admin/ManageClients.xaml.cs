@@ -22,6 +22,7 @@ namespace GymAndPAapp.Views.Admin
             List<Tables.Clients> list = await FireAssistant.GetAllClients();
             clientlist.ItemsSource = list;
 
+            clientlist.ItemTapped -= Clientlist_ItemTapped;
             clientlist.ItemTapped += Clientlist_ItemTapped;
         }
 
