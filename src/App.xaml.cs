@@ -17,19 +17,19 @@ namespace GymAndPAapp
         /// <summary>
         /// These statics are shared by every page and last for the whole process.
         /// </summary>
-        public static List<String> _VarArray = new List<String>();
+        public static List<String> TodaysExercises = new List<String>();
         private IAuthenticationService auth;
-        public static bool _goalsVar { get; set; }
+        public static bool ShowGoals { get; set; }
         public static ImageSource profile { get; set; }
-        public static string _variable { get; set; }
-        public static string _variable2 { get; set; }
-        public static string _variable4 { get; set; }
-        public static string _variable5 { get; set; }
-        public static double _variable6 { get; set; }
-        public static double _variable7 { get; set; }
-        public static string _variable8 { get; set; }
-        public static int _variable9 { get; set; }
-        public static DateTime DayOfWeek { get; set; }
+        public static string UserName { get; set; }
+        public static string Password { get; set; }
+        public static string SelectedPlanTitle { get; set; }
+        public static string CurrentPageName { get; set; }
+        public static double ExercisesDone { get; set; }
+        public static double ExercisesToday { get; set; }
+        public static string WorkoutCompletedOn { get; set; }
+        public static int PlanDay { get; set; }
+        public static DateTime Today { get; set; }
 
         /// <summary>
         /// Every launch ends on the login screen; a remembered sign-in is ended first, so no

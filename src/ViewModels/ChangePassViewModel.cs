@@ -9,7 +9,7 @@ namespace GymAndPAapp.ViewModels
     class ChangePassViewModel
     {
         private IAuthenticationService auth;
-        public string Username = App._variable;
+        public string Username = App.UserName;
 
         public ChangePassViewModel()
         {

@@ -8,10 +8,10 @@ namespace GymAndPAapp.ViewModels
     {
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
-        /// Read once when the view model is built, so a later change to App._variable does not
+        /// Read once when the view model is built, so a later change to App.UserName does not
         /// reach goals saved by this instance.
         /// </summary>
-        public string Username = App._variable;
+        public string Username = App.UserName;
         public GoalsViewModel()
         {
 
@@ -33,7 +33,7 @@ namespace GymAndPAapp.ViewModels
             // saved.
             if(string.IsNullOrEmpty(Goal))
             {
-                App._goalsVar = true;
+                App.ShowGoals = true;
                 // Each path awaits the alert before closing popups and replacing MainPage, so the
                 // message stays up until dismissed.
                 await Application.Current.MainPage.DisplayAlert("Error", "Goal Value is empty, please try again", "Ok");
@@ -50,14 +50,14 @@ namespace GymAndPAapp.ViewModels
         {
             if (await FireAssistant.AddGoal(Username, Goal))
             {
-                App._goalsVar = true;
+                App.ShowGoals = true;
                 await Application.Current.MainPage.DisplayAlert("Goal Created", "", "Ok");
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(true);
                 Application.Current.MainPage = new NavigationPage(new GymAndPAapp.Views.TabbedClient());
             }
             else
             {
-                App._goalsVar = true;
+                App.ShowGoals = true;
                 await Application.Current.MainPage.DisplayAlert("Error", "Failed to add goal", "OK");
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(true);
                 Application.Current.MainPage = new NavigationPage(new GymAndPAapp.Views.TabbedClient());

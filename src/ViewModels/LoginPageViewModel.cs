@@ -67,13 +67,13 @@ namespace GymAndPAapp.ViewModels
 
                     if (client != null)
                     {
-                        App._variable = client.UserName;
-                        App._variable2 = Password;
+                        App.UserName = client.UserName;
+                        App.Password = Password;
 
-                        if (App.DayOfWeek.DayOfWeek.ToString() != App._variable8)
+                        if (App.Today.DayOfWeek.ToString() != App.WorkoutCompletedOn)
                         {
-                            App._variable7 = 0;
-                            App._variable6 = 0;
+                            App.ExercisesToday = 0;
+                            App.ExercisesDone = 0;
                         }
 
                         await Application.Current.MainPage.Navigation.PushAsync(new TabbedClient());
@@ -81,13 +81,13 @@ namespace GymAndPAapp.ViewModels
                     }
                     else if (trainer != null)
                     {
-                        App._variable = trainer.UserName;
-                        App._variable2 = Password;
+                        App.UserName = trainer.UserName;
+                        App.Password = Password;
 
-                        if (App.DayOfWeek.DayOfWeek.ToString() != App._variable8)
+                        if (App.Today.DayOfWeek.ToString() != App.WorkoutCompletedOn)
                         {
-                            App._variable7 = 0;
-                            App._variable6 = 0;
+                            App.ExercisesToday = 0;
+                            App.ExercisesDone = 0;
                         }
 
                         await Application.Current.MainPage.Navigation.PushAsync(new TabbedTrainer());
@@ -98,8 +98,8 @@ namespace GymAndPAapp.ViewModels
 
                         if (admin != null)
                         {
-                            App._variable = admin.UserName;
-                            App._variable2 = Password;
+                            App.UserName = admin.UserName;
+                            App.Password = Password;
 
                             await Application.Current.MainPage.Navigation.PushAsync(new TabbedAdmin());
                         }

@@ -24,7 +24,7 @@ namespace GymAndPAapp.Views
             auth = DependencyService.Get<IAuthenticationService>();
             
 
-            App._variable5 = null;
+            App.CurrentPageName = null;
            
             Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
             InitializeComponent();
@@ -75,8 +75,8 @@ namespace GymAndPAapp.Views
             {
                 PlansButton.IsVisible = false;
             }
-            App._variable = clients.UserName;
-            string retrieved1 = App._variable;
+            App.UserName = clients.UserName;
+            string retrieved1 = App.UserName;
             base.OnAppearing();
             loading.IsRunning = true;
 

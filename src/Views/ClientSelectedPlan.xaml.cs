@@ -64,8 +64,8 @@ namespace GymAndPAapp.Views
                 {
                     var trainer = await FireAssistant.CheckUsernameTrainer(client.TrainerName);
 
-                    App._variable7 = 0;
-                    App._variable6 = 0;
+                    App.ExercisesToday = 0;
+                    App.ExercisesDone = 0;
                     await PopupNavigation.Instance.PopAsync();
                     
 
@@ -86,8 +86,8 @@ namespace GymAndPAapp.Views
             {
                 var trainer = await FireAssistant.CheckUsernameTrainer(client.TrainerName);
 
-                App._variable7 = 0;
-                App._variable6 = 0;
+                App.ExercisesToday = 0;
+                App.ExercisesDone = 0;
                 await PopupNavigation.Instance.PopAsync();
                 
                 Application.Current.MainPage = new NavigationPage(new Clients.ClientPayment(cost, title.Text, trainer.PaypalAddress));

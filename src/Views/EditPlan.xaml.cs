@@ -33,12 +33,12 @@ namespace GymAndPAapp.Views
         public EditPlan(string PlanTitle, string Description, string Cost, string Calories,string Client,string Link)
         {
             InitializeComponent();
-            UserName = App._variable;
-            OldPlan = App._variable4;
-            App._variable9 = 0;
+            UserName = App.UserName;
+            OldPlan = App.SelectedPlanTitle;
+            App.PlanDay = 0;
             base.OnAppearing();
             this.SetValue(NavigationPage.HasNavigationBarProperty, false);
-            App._variable5 = this.GetType().Name;
+            App.CurrentPageName = this.GetType().Name;
             cost = Cost;
             Sunday.IsVisible = false;
             Saturday.IsVisible = false;
@@ -88,12 +88,12 @@ namespace GymAndPAapp.Views
         }
         private async void Button_Clicked_1(object sender, EventArgs e)
         {
-            if (App._variable9 == 0)
+            if (App.PlanDay == 0)
             {
                 if (temp == null)
                 {
                     mon = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Monday.IsVisible = false;
                     Tuesday.IsVisible = true;
@@ -101,18 +101,18 @@ namespace GymAndPAapp.Views
                 else
                 {
                     mon = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Monday.IsVisible = false;
                     Tuesday.IsVisible = true;
                 }
             }
-            else if (App._variable9 == 1)
+            else if (App.PlanDay == 1)
             {
                 if (temp == null)
                 {
                     tue = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Tuesday.IsVisible = false;
                     Wednesday.IsVisible = true;
@@ -120,18 +120,18 @@ namespace GymAndPAapp.Views
                 else
                 {
                     tue = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Tuesday.IsVisible = false;
                     Wednesday.IsVisible = true;
                 }
             }
-            else if (App._variable9 == 2)
+            else if (App.PlanDay == 2)
             {
                 if (temp == null)
                 {
                     wed = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Wednesday.IsVisible = false;
                     Thursday.IsVisible = true;
@@ -139,18 +139,18 @@ namespace GymAndPAapp.Views
                 else
                 {
                     wed = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Wednesday.IsVisible = false;
                     Thursday.IsVisible = true;
                 }
             }
-            else if (App._variable9 == 3)
+            else if (App.PlanDay == 3)
             {
                 if (temp == null)
                 {
                     thur = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Thursday.IsVisible = false;
                     Friday.IsVisible = true;
@@ -158,18 +158,18 @@ namespace GymAndPAapp.Views
                 else
                 {
                     thur = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Thursday.IsVisible = false;
                     Friday.IsVisible = true;
                 }
             }
-            else if (App._variable9 == 4)
+            else if (App.PlanDay == 4)
             {
                 if (temp == null)
                 {
                     fri = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Friday.IsVisible = false;
                     Saturday.IsVisible = true;
@@ -177,18 +177,18 @@ namespace GymAndPAapp.Views
                 else
                 {
                     fri = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Friday.IsVisible = false;
                     Saturday.IsVisible = true;
                 }
             }
-            else if (App._variable9 == 5)
+            else if (App.PlanDay == 5)
             {
                 if (temp == null)
                 {
                     sat = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Saturday.IsVisible = false;
                     Sunday.IsVisible = true;
@@ -196,18 +196,18 @@ namespace GymAndPAapp.Views
                 else
                 {
                     sat = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Saturday.IsVisible = false;
                     Sunday.IsVisible = true;
                 }
             }
-            else if (App._variable9 == 6)
+            else if (App.PlanDay == 6)
             {
                 if (temp == null)
                 {
                     sun = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Sunday.IsVisible = false;
                     DCI.IsVisible = true;
@@ -231,7 +231,7 @@ namespace GymAndPAapp.Views
                 else
                 {
                     sun = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Sunday.IsVisible = false;
                     DCI.IsVisible = true;
@@ -271,7 +271,7 @@ namespace GymAndPAapp.Views
             {
                if(await FireAssistant.UpdatePlan(UserName, mon, tue, wed, thur, fri, sat, sun, Title, OldPlan, Description, Calorie, cost, Client, Link))
                 {
-                   App._variable9 = 0;
+                   App.PlanDay = 0;
                     await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Plan updated", "Success", "Ok");
                     await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync();
                     await Xamarin.Forms.Application.Current.MainPage.Navigation.PushAsync(new TrainerPlanPage());

@@ -14,14 +14,14 @@ namespace GymAndPAapp.Views
     {
         public Payments()
         {
-            App._variable5 = this.GetType().Name;
+            App.CurrentPageName = this.GetType().Name;
             NavigationPage.SetHasNavigationBar(this, false);
             InitializeComponent();
         }
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            List<Tables.Payments> pays = await FireAssistant.GetPayments(App._variable);
+            List<Tables.Payments> pays = await FireAssistant.GetPayments(App.UserName);
             paymentlist.ItemsSource = pays;
         }
     }

@@ -32,12 +32,12 @@ namespace GymAndPAapp.Views
         public PopUpTrainerAddPlan()
         {
 
-            UserName = App._variable;
-            App._variable9 = 0;
+            UserName = App.UserName;
+            App.PlanDay = 0;
             base.OnAppearing();
 
             NavigationPage.SetHasNavigationBar(this, false);
-            App._variable5 = this.GetType().Name;
+            App.CurrentPageName = this.GetType().Name;
             InitializeComponent();
 
             Sunday.IsVisible = false;
@@ -89,14 +89,14 @@ namespace GymAndPAapp.Views
 
         private async void Button_Clicked_1(object sender, EventArgs e) //Switch Day/Add Plan for that day
         {
-            if (App._variable9 == 0)
+            if (App.PlanDay == 0)
             {
 
                 if (temp == null)
                 {
 
                     mon = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Monday.IsVisible = false;
@@ -108,7 +108,7 @@ namespace GymAndPAapp.Views
                 {
                     mon = temp;
 
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Monday.IsVisible = false;
@@ -119,13 +119,13 @@ namespace GymAndPAapp.Views
               
 
             }
-            else if (App._variable9 == 1)
+            else if (App.PlanDay == 1)
             {
 
                 if (temp == null)
                 {
                     tue = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Tuesday.IsVisible = false;
@@ -137,7 +137,7 @@ namespace GymAndPAapp.Views
                 else
                 {
                     tue = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Tuesday.IsVisible = false;
@@ -146,13 +146,13 @@ namespace GymAndPAapp.Views
                    
                 }
             }
-            else if (App._variable9 == 2)
+            else if (App.PlanDay == 2)
             {
 
                 if (temp == null)
                 {
                     wed = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Wednesday.IsVisible = false;
@@ -165,7 +165,7 @@ namespace GymAndPAapp.Views
                 {
 
                     wed = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Wednesday.IsVisible = false;
@@ -176,13 +176,13 @@ namespace GymAndPAapp.Views
 
 
             }
-            else if (App._variable9 == 3)
+            else if (App.PlanDay == 3)
             {
 
                 if (temp == null)
                 {
                     thur = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Thursday.IsVisible = false;
@@ -194,7 +194,7 @@ namespace GymAndPAapp.Views
                 else
                 {
                     thur = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Thursday.IsVisible = false;
@@ -203,13 +203,13 @@ namespace GymAndPAapp.Views
                  
                 }
             }
-            else if (App._variable9 == 4)
+            else if (App.PlanDay == 4)
             {
 
                 if (temp == null)
                 {
                     fri = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Friday.IsVisible = false;
@@ -221,7 +221,7 @@ namespace GymAndPAapp.Views
                 else
                 {
                     fri = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Friday.IsVisible = false;
@@ -230,13 +230,13 @@ namespace GymAndPAapp.Views
                   
                 }
             }
-            else if (App._variable9 == 5)
+            else if (App.PlanDay == 5)
             {
 
                 if (temp == null)
                 {
                     sat = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Saturday.IsVisible = false;
@@ -248,7 +248,7 @@ namespace GymAndPAapp.Views
                 else
                 {
                     sat = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Saturday.IsVisible = false;
@@ -257,13 +257,13 @@ namespace GymAndPAapp.Views
                    
                 }
             }
-            else if (App._variable9 == 6)
+            else if (App.PlanDay == 6)
             {
 
                 if (temp == null)
                 {
                     sun = "Rest,";
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
 
                     Sunday.IsVisible = false;
@@ -294,7 +294,7 @@ namespace GymAndPAapp.Views
                 else
                 {
                     sun = temp;
-                    App._variable9++;
+                    App.PlanDay++;
                     temp = null;
                     Sunday.IsVisible = false;
 
@@ -341,7 +341,7 @@ namespace GymAndPAapp.Views
             }
             else if (await FireAssistant.AddPlan(UserName, Title, mon, tue, wed, thur, fri, sat, sun, Description, Calorie, Link, Fee, Client))
             {
-                App._variable9 = 0;
+                App.PlanDay = 0;
 
                 await App.Current.MainPage.DisplayAlert("Success", "Plan added successfully", "Ok");
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(true);
@@ -349,7 +349,7 @@ namespace GymAndPAapp.Views
             }
             else
             {
-                App._variable9 = 0;
+                App.PlanDay = 0;
                 await App.Current.MainPage.DisplayAlert("ERROR", "Plan was not added, Please try again", "Ok");
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAllAsync(true);
                 await App.Current.MainPage.Navigation.PushAsync(new TrainerPlanPage());

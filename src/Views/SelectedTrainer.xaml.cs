@@ -23,14 +23,14 @@ namespace GymAndPAapp.Views
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            List<Plans> Pstorage = await FireAssistant.GetPlan(trainer.Text, App._variable);
+            List<Plans> Pstorage = await FireAssistant.GetPlan(trainer.Text, App.UserName);
             //Load Trainer plans from the backend
             this.planlist.ItemsSource = Pstorage;
         }
         private async void Button_Clicked(object sender, EventArgs e)
         {
             //Send the clients selected trainer
-            if (await FireAssistant.UpdateClient2(App._variable, this.trainer.Text) == true)
+            if (await FireAssistant.UpdateClient2(App.UserName, this.trainer.Text) == true)
             {
                 //Close Popup
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);

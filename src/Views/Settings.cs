@@ -29,11 +29,11 @@ namespace GymAndPAapp.Views
         {
             // These values are cleared before sign-out and stay cleared even if SignOut returns
             // false, in which case no login page opens.
-            App._variable = "";
-            App._variable2 = "";
-            App._variable4 = "";
-            App._variable5 = "";
-            App._VarArray.Clear();
+            App.UserName = "";
+            App.Password = "";
+            App.SelectedPlanTitle = "";
+            App.CurrentPageName = "";
+            App.TodaysExercises.Clear();
 
             if (auth.SignOut())
             {

@@ -11,7 +11,7 @@ namespace GymAndPAapp.Views
         public TabbedClient()
         {
             // Read once, so later changes don't move this page's opening tab.
-            goals = App._goalsVar;
+            goals = App.ShowGoals;
             SetValue(NavigationPage.HasNavigationBarProperty, false);
             InitializeComponent();
             // Must follow InitializeComponent, which creates the tabs: Children[0] is Goals,

@@ -22,7 +22,7 @@ namespace GymAndPAapp.Views
            
             auth = DependencyService.Get<IAuthenticationService>();
 
-            App._variable5 = GetType().Name;
+            App.CurrentPageName = GetType().Name;
             NavigationPage.SetHasNavigationBar(this, false);
             InitializeComponent();
 
@@ -43,8 +43,8 @@ namespace GymAndPAapp.Views
                 }
                 if (camera == PermissionStatus.Granted)
                 {
-                    App._variable = (await FireAssistant.GetTrainer(auth.GetUser())).UserName;
-                    var name = App._variable;
+                    App.UserName = (await FireAssistant.GetTrainer(auth.GetUser())).UserName;
+                    var name = App.UserName;
                     base.OnAppearing();
                     loading.IsRunning = true;
                     if (App.profile == null)

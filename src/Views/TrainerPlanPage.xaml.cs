@@ -13,7 +13,7 @@ namespace GymAndPAapp.Views
     {
         public TrainerPlanPage()
         {
-            App._variable5 = this.GetType().Name;
+            App.CurrentPageName = this.GetType().Name;
             NavigationPage.SetHasNavigationBar(this, false);
             InitializeComponent();
             
@@ -24,7 +24,7 @@ namespace GymAndPAapp.Views
             base.OnAppearing();
 
             List<Plans> pl = new List<Plans>();
-            pl = await FireAssistant.GetPlanTrainer(App._variable);
+            pl = await FireAssistant.GetPlanTrainer(App.UserName);
             planlist.ItemsSource = pl;
         }
       
@@ -33,7 +33,7 @@ namespace GymAndPAapp.Views
             var item = e.Item as Plans;
             
 
-            await PopupNavigation.Instance.PushAsync(new TrainerSelectedPlan(App._variable,item.PlanTitle,item.Monday,item.Tuesday,item.Wednesday,
+            await PopupNavigation.Instance.PushAsync(new TrainerSelectedPlan(App.UserName,item.PlanTitle,item.Monday,item.Tuesday,item.Wednesday,
                 item.Thursday,item.Friday,item.Saturday,item.Sunday,item.Description,item.Calorie,item.Fee,item.Client,item.Link));
         }
         private void Button_Clicked(object sender, EventArgs e)

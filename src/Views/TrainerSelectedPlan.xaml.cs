@@ -18,7 +18,7 @@ namespace GymAndPAapp.Views
             string Sat, string Sun, string Description, string Calorie, string Fee, string Client, string Link)
         {
             this.SetValue(NavigationPage.HasNavigationBarProperty, false);
-            App._variable5 = this.GetType().Name;
+            App.CurrentPageName = this.GetType().Name;
             InitializeComponent();
             cost = Fee;
             clientinfo = Client;
@@ -79,7 +79,7 @@ namespace GymAndPAapp.Views
             }
             calorie.Text = "Daily Calorie intake: " + Calorie + " cal";
             fee.Text = "Plan Cost: €" + Fee;
-            App._variable4 = PlanTitle;
+            App.SelectedPlanTitle = PlanTitle;
         }
         private async void Button_Clicked_1(object sender, EventArgs e)
         {
@@ -88,7 +88,7 @@ namespace GymAndPAapp.Views
         }
         private async void Button_Clicked(object sender, EventArgs e)
         {
-            bool complete1 = await FireAssistant.DeletePlan(App._variable, title.Text);
+            bool complete1 = await FireAssistant.DeletePlan(App.UserName, title.Text);
             if (complete1 == true)
             {
                 await PopupNavigation.Instance.PopAllAsync(true);

@@ -38,7 +38,7 @@ namespace GymAndPAapp.Tests
         {
             foreach (var field in typeof(App).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            App._VarArray = new List<string>();
+            App.TodaysExercises = new List<string>();
             PopupNavigation.Instance.PopAllAsync();
             Phone.Phone.Init();
             DependencyService.Register<IAuthenticationService, Phone.AuthenticationService>();

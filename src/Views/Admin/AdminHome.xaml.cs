@@ -14,7 +14,7 @@ namespace GymAndPAapp.Views.Admin
     {
         public AdminHome()
         {
-            App._variable5 = null;
+            App.CurrentPageName = null;
             SetValue(NavigationPage.HasNavigationBarProperty, false);
             InitializeComponent();
         }
@@ -39,7 +39,7 @@ namespace GymAndPAapp.Views.Admin
            
             if(camera != Xamarin.Essentials.PermissionStatus.Granted) { return; }
 
-            string email = App._variable;
+            string email = App.UserName;
 
             base.OnAppearing();
             loading.IsRunning = true;

@@ -25,11 +25,11 @@ namespace GymAndPAapp.Views.Admin
         {
             // Session values are cleared before sign-out is attempted, so they stay cleared even
             // when SignOut returns false.
-            App._variable = "";
-            App._variable2 = "";
-            App._variable4 = "";
-            App._variable5 = "";
-            App._VarArray.Clear();
+            App.UserName = "";
+            App.Password = "";
+            App.SelectedPlanTitle = "";
+            App.CurrentPageName = "";
+            App.TodaysExercises.Clear();
             // The login page is pushed only on a successful sign-out; otherwise this page stays
             // shown.
             if (auth.SignOut())

@@ -65,7 +65,7 @@ namespace GymAndPAapp.Views.Clients
 
         public ClientGoals()
         {
-            App._goalsVar = false;
+            App.ShowGoals = false;
             // Hide Nav Bar
             SetValue(NavigationPage.HasNavigationBarProperty, false);
 
@@ -81,7 +81,7 @@ namespace GymAndPAapp.Views.Clients
             base.OnAppearing();
 
             // Goals List
-            List<Goals> goalsList = await FireAssistant.GetGoal(App._variable);
+            List<Goals> goalsList = await FireAssistant.GetGoal(App.UserName);
 
             // Item Source Set Equal To Goals List
             goal_list.ItemsSource = goalsList;

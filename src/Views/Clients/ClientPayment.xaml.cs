@@ -30,7 +30,7 @@ namespace GymAndPAapp.Views.Clients
 
         private async void Button_Clicked(object sender, EventArgs e)
         {
-            var response = await PayoutPaypal.CreatePayout(paypal, cost.ToString(), title.Text, App._variable);
+            var response = await PayoutPaypal.CreatePayout(paypal, cost.ToString(), title.Text, App.UserName);
             if (response.StatusCode == HttpStatusCode.Created)
             {
                 var token = auth.GetUser();

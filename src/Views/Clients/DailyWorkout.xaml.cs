@@ -75,21 +75,21 @@ namespace GymAndPAapp.Views.Clients
             BindingContext = this;
             Maximum = 100;
 
-            App.DayOfWeek = DateTime.Now;
+            App.Today = DateTime.Now;
 
-            if (App._variable7 == 0 && App._variable6 != 0)
+            if (App.ExercisesToday == 0 && App.ExercisesDone != 0)
             {
                 completedDay = true;
                 ProgressValue = 100;
 
-                App._variable8 = App.DayOfWeek.DayOfWeek.ToString();
+                App.WorkoutCompletedOn = App.Today.DayOfWeek.ToString();
             }
             else
             {
                 completedDay = false;
-                if (App._variable6 / App._variable7 > 0)
+                if (App.ExercisesDone / App.ExercisesToday > 0)
                 {
-                    ProgressValue = Math.Round((App._variable6 / App._variable7) * 100);
+                    ProgressValue = Math.Round((App.ExercisesDone / App.ExercisesToday) * 100);
                 }
                 else
                 {
@@ -106,58 +106,58 @@ namespace GymAndPAapp.Views.Clients
             var _plan = await FireAssistant.GetPlan2(_client.TrainerName, _client.PlanTitle);
             if (!completedDay)
             {
-                if (App._VarArray.Count == 0)
+                if (App.TodaysExercises.Count == 0)
                 {
-                    if (App.DayOfWeek.DayOfWeek.ToString() == "Monday" && _plan.Monday.Contains(','))
+                    if (App.Today.DayOfWeek.ToString() == "Monday" && _plan.Monday.Contains(','))
                     {
-                        App._VarArray = _plan.Monday.Split(',').ToList();
-                        App._VarArray.RemoveAt(App._VarArray.Count - 1);
-                        workout_list.ItemsSource = App._VarArray;
-                        App._variable7 = App._VarArray.Count;
+                        App.TodaysExercises = _plan.Monday.Split(',').ToList();
+                        App.TodaysExercises.RemoveAt(App.TodaysExercises.Count - 1);
+                        workout_list.ItemsSource = App.TodaysExercises;
+                        App.ExercisesToday = App.TodaysExercises.Count;
                     }
-                    if (App.DayOfWeek.DayOfWeek.ToString() == "Tuesday" && _plan.Tuesday.Contains(','))
+                    if (App.Today.DayOfWeek.ToString() == "Tuesday" && _plan.Tuesday.Contains(','))
                     {
-                        App._VarArray = _plan.Tuesday.Split(',').ToList();
-                        App._VarArray.RemoveAt(App._VarArray.Count - 1);
-                        workout_list.ItemsSource = App._VarArray;
-                        App._variable7 = App._VarArray.Count;
+                        App.TodaysExercises = _plan.Tuesday.Split(',').ToList();
+                        App.TodaysExercises.RemoveAt(App.TodaysExercises.Count - 1);
+                        workout_list.ItemsSource = App.TodaysExercises;
+                        App.ExercisesToday = App.TodaysExercises.Count;
                     }
-                    if (App.DayOfWeek.DayOfWeek.ToString() == "Wednesday" && _plan.Wednesday.Contains(','))
+                    if (App.Today.DayOfWeek.ToString() == "Wednesday" && _plan.Wednesday.Contains(','))
                     {
-                        App._VarArray = _plan.Wednesday.Split(',').ToList();
-                        App._VarArray.RemoveAt(App._VarArray.Count - 1);
-                        workout_list.ItemsSource = App._VarArray;
-                        App._variable7 = App._VarArray.Count;
+                        App.TodaysExercises = _plan.Wednesday.Split(',').ToList();
+                        App.TodaysExercises.RemoveAt(App.TodaysExercises.Count - 1);
+                        workout_list.ItemsSource = App.TodaysExercises;
+                        App.ExercisesToday = App.TodaysExercises.Count;
                     }
-                    if (App.DayOfWeek.DayOfWeek.ToString() == "Thursday" && _plan.Thursday.Contains(','))
+                    if (App.Today.DayOfWeek.ToString() == "Thursday" && _plan.Thursday.Contains(','))
                     {
-                        App._VarArray = _plan.Thursday.Split(',').ToList();
-                        App._VarArray.RemoveAt(App._VarArray.Count - 1);
-                        workout_list.ItemsSource = App._VarArray;
-                        App._variable7 = App._VarArray.Count;
+                        App.TodaysExercises = _plan.Thursday.Split(',').ToList();
+                        App.TodaysExercises.RemoveAt(App.TodaysExercises.Count - 1);
+                        workout_list.ItemsSource = App.TodaysExercises;
+                        App.ExercisesToday = App.TodaysExercises.Count;
                     }
-                    if (App.DayOfWeek.DayOfWeek.ToString() == "Friday" && _plan.Friday.Contains(','))
+                    if (App.Today.DayOfWeek.ToString() == "Friday" && _plan.Friday.Contains(','))
                     {
-                        App._VarArray = _plan.Friday.Split(',').ToList();
-                        App._VarArray.RemoveAt(App._VarArray.Count - 1);
-                        workout_list.ItemsSource = App._VarArray;
-                        App._variable7 = App._VarArray.Count;
+                        App.TodaysExercises = _plan.Friday.Split(',').ToList();
+                        App.TodaysExercises.RemoveAt(App.TodaysExercises.Count - 1);
+                        workout_list.ItemsSource = App.TodaysExercises;
+                        App.ExercisesToday = App.TodaysExercises.Count;
                     }
-                    if (App.DayOfWeek.DayOfWeek.ToString() == "Saturday" && _plan.Saturday.Contains(','))
+                    if (App.Today.DayOfWeek.ToString() == "Saturday" && _plan.Saturday.Contains(','))
                     {
-                        App._VarArray = _plan.Saturday.Split(',').ToList();
-                        App._VarArray.RemoveAt(App._VarArray.Count - 1);
-                        workout_list.ItemsSource = App._VarArray;
-                        App._variable7 = App._VarArray.Count;
+                        App.TodaysExercises = _plan.Saturday.Split(',').ToList();
+                        App.TodaysExercises.RemoveAt(App.TodaysExercises.Count - 1);
+                        workout_list.ItemsSource = App.TodaysExercises;
+                        App.ExercisesToday = App.TodaysExercises.Count;
                     }
-                    if (App.DayOfWeek.DayOfWeek.ToString() == "Sunday" && _plan.Sunday.Contains(','))
+                    if (App.Today.DayOfWeek.ToString() == "Sunday" && _plan.Sunday.Contains(','))
                     {
-                        App._VarArray = _plan.Sunday.Split(',').ToList();
-                        App._VarArray.RemoveAt(App._VarArray.Count - 1);
-                        workout_list.ItemsSource = App._VarArray;
-                        App._variable7 = App._VarArray.Count;
+                        App.TodaysExercises = _plan.Sunday.Split(',').ToList();
+                        App.TodaysExercises.RemoveAt(App.TodaysExercises.Count - 1);
+                        workout_list.ItemsSource = App.TodaysExercises;
+                        App.ExercisesToday = App.TodaysExercises.Count;
                     }
-                    if (App._VarArray[0] == "Rest")
+                    if (App.TodaysExercises[0] == "Rest")
                     {
                         restday = false;
                         restday2 = true;
@@ -171,7 +171,7 @@ namespace GymAndPAapp.Views.Clients
                 }
                 else
                 {
-                    if (App._VarArray[0] == "Rest")
+                    if (App.TodaysExercises[0] == "Rest")
                     {
                         restday = false;
                         restday2 = true;
@@ -182,7 +182,7 @@ namespace GymAndPAapp.Views.Clients
                         restday = true;
                         restday2 = false;
                     }
-                    workout_list.ItemsSource = App._VarArray;
+                    workout_list.ItemsSource = App.TodaysExercises;
                 }
             }
         }
@@ -195,7 +195,7 @@ namespace GymAndPAapp.Views.Clients
         private void workout_list_ItemTapped(object sender, ItemTappedEventArgs e)
         {
             string item = e.Item.ToString();
-            var list = App._VarArray;
+            var list = App.TodaysExercises;
             var _list = new List<String>();
             for (int i = 0; i < list.Count(); i++)
             {
@@ -208,15 +208,15 @@ namespace GymAndPAapp.Views.Clients
                     _list.Add(list.ElementAt(i));
                 }
             }
-            App._VarArray = _list;
-            if (App._VarArray.Count == 0)
+            App.TodaysExercises = _list;
+            if (App.TodaysExercises.Count == 0)
             {
-                App._variable7 = 0;
-                App._variable6 += 1;
+                App.ExercisesToday = 0;
+                App.ExercisesDone += 1;
             }
             else
             {
-                App._variable6 += 1;
+                App.ExercisesDone += 1;
             }
             Application.Current.MainPage.Navigation.PushAsync(new DailyWorkout());
         }

@@ -21,10 +21,10 @@ namespace GymAndPAapp.Views.Clients
 
         private async void Button_Clicked(object sender, EventArgs e)
         {
-            App._goalsVar = true;
+            App.ShowGoals = true;
 
 
-            await FireAssistant.DeleteGoal(App._variable, description.Text);
+            await FireAssistant.DeleteGoal(App.UserName, description.Text);
 
           
 
@@ -39,8 +39,8 @@ namespace GymAndPAapp.Views.Clients
 
         private async void Button_Clicked_1(object sender, EventArgs e)
         {
-            App._goalsVar = true;
-            await FireAssistant.UpdateGoal(App._variable, description.Text);
+            App.ShowGoals = true;
+            await FireAssistant.UpdateGoal(App.UserName, description.Text);
             await PopupNavigation.Instance.PopAllAsync(true);
             Application.Current.MainPage = new NavigationPage(new TabbedClient());
         }

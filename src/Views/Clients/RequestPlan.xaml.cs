@@ -22,9 +22,9 @@ namespace GymAndPAapp.Views.Clients
         async void Button_Clicked(System.Object sender, System.EventArgs e)
         {
             //get client's details from username
-            var client = await FireAssistant.CheckUsernameClient(App._variable);
+            var client = await FireAssistant.CheckUsernameClient(App.UserName);
 
-            if (await FireAssistant.MakeRequest(App._variable, client.TrainerName, EnteredAge.Text, EnteredHeight.Text, EnteredGoal.Text, EnteredEquipment.Text, EnteredWeight.Text))
+            if (await FireAssistant.MakeRequest(App.UserName, client.TrainerName, EnteredAge.Text, EnteredHeight.Text, EnteredGoal.Text, EnteredEquipment.Text, EnteredWeight.Text))
             {
                 await Application.Current.MainPage.DisplayAlert("Success", "Plan reuqest successful", "Continue");
                 Application.Current.MainPage = new NavigationPage(new TabbedClient());

@@ -15,7 +15,7 @@ namespace GymAndPAapp.Views.Shared
         IAuthenticationService auth;
         public AddImage()
         {
-            App._variable5 = GetType().Name;
+            App.CurrentPageName = GetType().Name;
             auth = DependencyService.Get<IAuthenticationService>();
             InitializeComponent();
         }
@@ -38,7 +38,7 @@ namespace GymAndPAapp.Views.Shared
                 // The popup closes before the upload starts, so it is already gone while the
                 // upload and the role lookups run.
                 await PopupNavigation.Instance.PopAllAsync();
-                await FireAssistant.SaveImage(this.file.GetStream(), App._variable);
+                await FireAssistant.SaveImage(this.file.GetStream(), App.UserName);
                 App.profile = null;
                 var token = auth.GetUser();
                 var client= await FireAssistant.GetClient(token);
@@ -82,7 +82,7 @@ namespace GymAndPAapp.Views.Shared
                     this.file = file;
                 }
                 await PopupNavigation.Instance.PopAllAsync();
-                await FireAssistant.SaveImage(this.file.GetStream(), App._variable);
+                await FireAssistant.SaveImage(this.file.GetStream(), App.UserName);
                 App.profile = null;
                 var token = auth.GetUser();
                 var client = await FireAssistant.GetClient(token);

@@ -17,7 +17,7 @@ namespace GymAndPAapp.Views.Shared
             // The global instance is requested, so every caller gets the same authentication
             // service.
             auth = DependencyService.Get<IAuthenticationService>(DependencyFetchTarget.GlobalInstance);
-            App._variable5 = GetType().Name;
+            App.CurrentPageName = GetType().Name;
             InitializeComponent();
         }
 
@@ -28,7 +28,7 @@ namespace GymAndPAapp.Views.Shared
 
         private async void Button_Clicked_1(object sender, EventArgs e)
         {
-            await FireAssistant.DelImage(App._variable);
+            await FireAssistant.DelImage(App.UserName);
             App.profile = null;
             // A client goes to the client home, a trainer to the trainer home, anyone else to the
             // administrator home.

@@ -21,7 +21,7 @@ namespace GymAndPAapp.Views.Trainer
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            List<Requests> r = await FireAssistant.GetRequests(App._variable);
+            List<Requests> r = await FireAssistant.GetRequests(App.UserName);
             planlist.ItemsSource = r;
         }
 

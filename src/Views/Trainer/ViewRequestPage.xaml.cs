@@ -35,7 +35,7 @@ namespace GymAndPAapp.Views.Trainer {
 
         }
         private async void Button_Clicked(object sender, EventArgs e) {
-            await FireAssistant.DeleteRequest(App._variable, ClientName.Text);
+            await FireAssistant.DeleteRequest(App.UserName, ClientName.Text);
             await PopupNavigation.Instance.PopAsync(true);
             Application.Current.MainPage = new NavigationPage(
                     new PlanRequests()

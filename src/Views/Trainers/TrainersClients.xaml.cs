@@ -14,7 +14,7 @@ namespace GymAndPAapp.Views.Trainers
     {
         public TrainersClients()
         {                   
-            App._variable5 = GetType().Name;
+            App.CurrentPageName = GetType().Name;
             SetValue(NavigationPage.HasNavigationBarProperty, false);
             InitializeComponent();
         }
@@ -22,7 +22,7 @@ namespace GymAndPAapp.Views.Trainers
         protected async override void OnAppearing()
         {           
             base.OnAppearing();
-            List<Tables.Clients> gi = await FireAssistant.GetTrainerClients(App._variable);
+            List<Tables.Clients> gi = await FireAssistant.GetTrainerClients(App.UserName);
             clientlist.ItemsSource = gi;          
         }
 
