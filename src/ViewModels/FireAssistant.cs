@@ -517,7 +517,7 @@ namespace GymAndPAapp.ViewModels
             }
         }
 
-        public static async Task<Plans> GetPlan2(string trainername, string plantitle)
+        public static async Task<Plans> GetPlanByTitle(string trainername, string plantitle)
         {
             try
             {
@@ -721,7 +721,7 @@ namespace GymAndPAapp.ViewModels
                 return false;
             }
         }
-        public static async Task<bool> UpdateClient2(string username, string TrainerName)
+        public static async Task<bool> UpdateClientTrainer(string username, string TrainerName)
         {
             try
             {
@@ -739,7 +739,7 @@ namespace GymAndPAapp.ViewModels
             }
         }
 
-        public static async Task<bool> UpdateClient3(string token, string Title)
+        public static async Task<bool> UpdateClientPlan(string token, string Title)
         {
             try
             {

@@ -30,7 +30,7 @@ namespace GymAndPAapp.Views
         private async void Button_Clicked(object sender, EventArgs e)
         {
             //Send the clients selected trainer
-            if (await FireAssistant.UpdateClient2(App.UserName, this.trainer.Text) == true)
+            if (await FireAssistant.UpdateClientTrainer(App.UserName, this.trainer.Text) == true)
             {
                 //Close Popup
                 await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);

@@ -90,12 +90,12 @@ namespace GymAndPAapp.Tests
 
         protected void ChooseTrainer(string client, string trainer)
         {
-            FireAssistant.UpdateClient2(client, trainer).Wait();
+            FireAssistant.UpdateClientTrainer(client, trainer).Wait();
         }
 
         protected void GivePlan(string client, string plan)
         {
-            FireAssistant.UpdateClient3(FireAssistant.CheckUsernameClient(client).Result.Token, plan).Wait();
+            FireAssistant.UpdateClientPlan(FireAssistant.CheckUsernameClient(client).Result.Token, plan).Wait();
         }
 
         public void Dispose()

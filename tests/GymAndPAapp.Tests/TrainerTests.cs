@@ -60,7 +60,7 @@ namespace GymAndPAapp.Tests
             Assert.Contains("!! Success: Plan added successfully (Ok)", Run("tap Create Plan"));
             Assert.Contains("- Power | Heavy days\n", Run("tap Ok"));
 
-            var plan = FireAssistant.GetPlan2("tom", "Power").Result;
+            var plan = FireAssistant.GetPlanByTitle("tom", "Power").Result;
             Assert.Equal(Day, plan.Monday);
             Assert.Equal("Rest,", plan.Sunday);
             Assert.Equal(("25", "2800", "alice", true), (plan.Fee, plan.Calorie, plan.Client, plan.active));
@@ -94,7 +94,7 @@ namespace GymAndPAapp.Tests
 
             var alice = FireAssistant.CheckUsernameClient("alice").Result;
             Assert.Equal(("Cardio Plus", "alice@example.com"), (alice.PlanTitle, alice.Email));
-            Assert.Equal("Rest,", FireAssistant.GetPlan2("tom", "Cardio Plus").Result.Tuesday);
+            Assert.Equal("Rest,", FireAssistant.GetPlanByTitle("tom", "Cardio Plus").Result.Tuesday);
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace GymAndPAapp.Views.Clients
                 var token = auth.GetUser();
                 Tables.Clients client = await FireAssistant.GetClient(token);
                 await FireAssistant.AddPayment(client.UserName, cost.ToString(), DateTime.Now.ToShortDateString(), client.TrainerName, title.Text);
-                await FireAssistant.UpdateClient3(token, title.Text);
+                await FireAssistant.UpdateClientPlan(token, title.Text);
                 await DisplayAlert("Payment complete", "Plan purchased", "OK");
                 Application.Current.MainPage = new NavigationPage(new TabbedClient());
             }

@@ -103,7 +103,7 @@ namespace GymAndPAapp.Views.Clients
             base.OnAppearing();
 
             var _client = await FireAssistant.GetClient(auth.GetUser());
-            var _plan = await FireAssistant.GetPlan2(_client.TrainerName, _client.PlanTitle);
+            var _plan = await FireAssistant.GetPlanByTitle(_client.TrainerName, _client.PlanTitle);
             if (!completedDay)
             {
                 if (App.TodaysExercises.Count == 0)
@@ -224,7 +224,7 @@ namespace GymAndPAapp.Views.Clients
         private async void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
             var _client = await FireAssistant.GetClient(auth.GetUser());
-            var _plan = await FireAssistant.GetPlan2(_client.TrainerName, _client.PlanTitle);
+            var _plan = await FireAssistant.GetPlanByTitle(_client.TrainerName, _client.PlanTitle);
             await Launcher.OpenAsync(new Uri(_plan.Link));
         }
     }
