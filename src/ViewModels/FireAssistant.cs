@@ -74,13 +74,13 @@ namespace GymAndPAapp.ViewModels
                 else
                     exlistid = exlist.Max(a => a.id) + 1;
 
-                Exercises clients = new Exercises
+                Exercises exercise = new Exercises
                 {
                     id = exlistid,
                     name = name
                 };
                 await firebase.Child("Exercises")
-               .PostAsync(clients);
+               .PostAsync(exercise);
                 return true;
             }
             catch (Exception ex)
@@ -496,14 +496,14 @@ namespace GymAndPAapp.ViewModels
         {
             try
             {
-                var planlist = await GetAllGoals();
+                var goalList = await GetAllGoals();
 
                 var goals = await firebase
                 .Child("Goals")
                 .OnceAsync<Goals>();
 
 
-                return planlist.Where(a => a.UserName == username).Select(item => new Goals
+                return goalList.Where(a => a.UserName == username).Select(item => new Goals
                 {
                     Goal = item.Goal,
                     Done = item.Done
@@ -763,11 +763,11 @@ namespace GymAndPAapp.ViewModels
         {
             try
             {
-                var client = (await firebase
+                var toUpdateGoal = (await firebase
                   .Child("Goals")
                   .OnceAsync<Goals>()).Where(a => a.Object.UserName == username && a.Object.Goal == goal).FirstOrDefault();
 
-                await firebase.Child("Goals").Child(client.Key).PutAsync(new Goals() { UserName = username, Goal = goal, Done = true });
+                await firebase.Child("Goals").Child(toUpdateGoal.Key).PutAsync(new Goals() { UserName = username, Goal = goal, Done = true });
                 return true;
 
             }
@@ -857,11 +857,11 @@ namespace GymAndPAapp.ViewModels
         {
             try
             {
-                var toDeleteClient = (await firebase
+                var toDeleteTrainer = (await firebase
                   .Child("Trainers")
                   .OnceAsync<Trainers>()).Where(a => a.Object.UserName == username && a.Object.Token == token).FirstOrDefault();
 
-                await firebase.Child("Trainers").Child(toDeleteClient.Key).DeleteAsync();
+                await firebase.Child("Trainers").Child(toDeleteTrainer.Key).DeleteAsync();
                 return true;
 
             }

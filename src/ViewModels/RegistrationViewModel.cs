@@ -70,10 +70,10 @@ namespace GymAndPAapp.ViewModels
                 {
                     if (CheckedBox == true)
                     {
-                        bool aux;
-                        aux = await FireAssistant.AddTrainer(UserName, user, Email);
+                        bool added;
+                        added = await FireAssistant.AddTrainer(UserName, user, Email);
 
-                        if (aux == true)
+                        if (added == true)
                         {
                             await Application.Current.MainPage.DisplayAlert("Success", "Account created", "ok");
                         }
@@ -81,10 +81,10 @@ namespace GymAndPAapp.ViewModels
                     }
                     else
                     {
-                        bool aux;
-                        aux = await FireAssistant.AddClient(UserName, user, Email);
+                        bool added;
+                        added = await FireAssistant.AddClient(UserName, user, Email);
 
-                        if (aux == true)
+                        if (added == true)
                         {
                             await Application.Current.MainPage.DisplayAlert("Success", "Account created", "ok");
                         }

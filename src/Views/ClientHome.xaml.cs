@@ -76,7 +76,7 @@ namespace GymAndPAapp.Views
                 PlansButton.IsVisible = false;
             }
             App.UserName = clients.UserName;
-            string retrieved1 = App.UserName;
+            string username = App.UserName;
             base.OnAppearing();
             loading.IsRunning = true;
 
@@ -87,7 +87,7 @@ namespace GymAndPAapp.Views
 
 
                     WebClient webClient = new WebClient();
-                    var filename = await new FirebaseStorage("fitness-tracker.example").Child("ProfilePics").Child(retrieved1 + ".jpeg").GetDownloadUrlAsync();
+                    var filename = await new FirebaseStorage("fitness-tracker.example").Child("ProfilePics").Child(username + ".jpeg").GetDownloadUrlAsync();
                     var imgbyte = webClient.DownloadData(filename);
                     App.profile = ImageSource.FromStream(() => new MemoryStream(imgbyte));
                     imgChoose.Source = ImageSource.FromStream(() => new MemoryStream(imgbyte));

@@ -69,8 +69,8 @@ namespace GymAndPAapp.Views
         {
             base.OnAppearing();
             //Choose Excercise
-            List<Tables.Exercises> a = await FireAssistant.GetExcercises();
-            picker2.ItemsSource = a;
+            List<Tables.Exercises> exercises = await FireAssistant.GetExcercises();
+            picker2.ItemsSource = exercises;
 
 
 
@@ -360,8 +360,8 @@ namespace GymAndPAapp.Views
 
         private void picker2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var selectedPerson = (sender as Xamarin.Forms.Picker).SelectedItem as Tables.Exercises;
-            Plan = selectedPerson.name;
+            var selectedExercise = (sender as Xamarin.Forms.Picker).SelectedItem as Tables.Exercises;
+            Plan = selectedExercise.name;
             
         }
     }

@@ -23,9 +23,9 @@ namespace GymAndPAapp.Views
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            List<Plans> Pstorage = await FireAssistant.GetPlan(trainer.Text, App.UserName);
+            List<Plans> plans = await FireAssistant.GetPlan(trainer.Text, App.UserName);
             //Load Trainer plans from the backend
-            this.planlist.ItemsSource = Pstorage;
+            this.planlist.ItemsSource = plans;
         }
         private async void Button_Clicked(object sender, EventArgs e)
         {

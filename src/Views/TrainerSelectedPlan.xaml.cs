@@ -88,8 +88,8 @@ namespace GymAndPAapp.Views
         }
         private async void Button_Clicked(object sender, EventArgs e)
         {
-            bool complete1 = await FireAssistant.DeletePlan(App.UserName, title.Text);
-            if (complete1 == true)
+            bool deleted = await FireAssistant.DeletePlan(App.UserName, title.Text);
+            if (deleted == true)
             {
                 await PopupNavigation.Instance.PopAllAsync(true);
                 await Application.Current.MainPage.Navigation.PushAsync(new TrainerPlanPage());

@@ -39,7 +39,7 @@ namespace GymAndPAapp.Views.Admin
            
             if(camera != Xamarin.Essentials.PermissionStatus.Granted) { return; }
 
-            string email = App.UserName;
+            string username = App.UserName;
 
             base.OnAppearing();
             loading.IsRunning = true;
@@ -55,7 +55,7 @@ namespace GymAndPAapp.Views.Admin
 
                     downloadurl = await new FirebaseStorage("fitness-tracker.example")
                    .Child("ProfilePics")
-                   .Child(email + ".jpeg").GetDownloadUrlAsync();
+                   .Child(username + ".jpeg").GetDownloadUrlAsync();
 
                     var imgbyte = client.DownloadData(downloadurl);
 

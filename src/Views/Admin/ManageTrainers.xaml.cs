@@ -20,8 +20,8 @@ namespace GymAndPAapp.Views.Admin
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            List<Tables.Trainers> llist = await FireAssistant.GetAllTrainers();
-            trainerlist.ItemsSource = llist;
+            List<Tables.Trainers> list = await FireAssistant.GetAllTrainers();
+            trainerlist.ItemsSource = list;
             trainerlist.ItemTapped -= Trainerlist_ItemTapped;
             trainerlist.ItemTapped += Trainerlist_ItemTapped;
         }

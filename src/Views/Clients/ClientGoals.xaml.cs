@@ -96,8 +96,8 @@ namespace GymAndPAapp.Views.Clients
 
         void goal_list_ItemTapped(object sender, ItemTappedEventArgs e)
         {
-            var recipe_list = e.Item as Goals;
-            PopupNavigation.Instance.PushAsync(new PopUpCompletedGoals(recipe_list.Goal));
+            var goal = e.Item as Goals;
+            PopupNavigation.Instance.PushAsync(new PopUpCompletedGoals(goal.Goal));
 
             OnPropertyChanged("goal_list_ItemTapped");
         }

@@ -26,7 +26,7 @@ namespace GymAndPAapp.Views.Shared
             Tables.Clients account = await FireAssistant.GetClient(token);
             // Both lookups run before either result is checked. If the token matches both a client
             // and a trainer, only the client record is deleted.
-            Tables.Trainers account1 = await FireAssistant.GetTrainer(token);
+            Tables.Trainers trainerAccount = await FireAssistant.GetTrainer(token);
 
             if(account != null)
             {
@@ -43,9 +43,9 @@ namespace GymAndPAapp.Views.Shared
                 }
 
             }
-            else if (account1 != null)
+            else if (trainerAccount != null)
             {
-                if (await FireAssistant.DeleteTrainer(account1.UserName, token))
+                if (await FireAssistant.DeleteTrainer(trainerAccount.UserName, token))
                 {
                     auth.CloseAccount();
                     await Application.Current.MainPage.Navigation.PushAsync(new LoginPage());

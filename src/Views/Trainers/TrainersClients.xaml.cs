@@ -22,8 +22,8 @@ namespace GymAndPAapp.Views.Trainers
         protected async override void OnAppearing()
         {           
             base.OnAppearing();
-            List<Tables.Clients> gi = await FireAssistant.GetTrainerClients(App.UserName);
-            clientlist.ItemsSource = gi;          
+            List<Tables.Clients> clients = await FireAssistant.GetTrainerClients(App.UserName);
+            clientlist.ItemsSource = clients;          
         }
 
 
