@@ -7,7 +7,6 @@ using System.Linq;
 using Firebase.Storage;
 using System.IO;
 using Xamarin.Forms;
-using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
@@ -21,7 +20,6 @@ namespace GymAndPAapp.ViewModels
         //save image to cloud store
         public static async Task<string> SaveImage(Stream imgStream, string username) {
             try {
-                WebClient client = new WebClient();
                 var imgUrl = await new FirebaseStorage("fitness-tracker.example").Child("ProfilePics").Child(username + ".jpeg").PutAsync(imgStream);
                 return imgUrl;
             }
@@ -33,7 +31,6 @@ namespace GymAndPAapp.ViewModels
         //delete image from cloud store
         public static async Task<bool> DelImage(string username) {
             try {
-                WebClient client = new WebClient();
                  await new FirebaseStorage("fitness-tracker.example").Child("ProfilePics").Child(username + ".jpeg").DeleteAsync();
                 return true;
             }
@@ -675,7 +672,6 @@ namespace GymAndPAapp.ViewModels
         }
         public static async Task<bool> AddPayment(string username, string amount, string date, string trainername, string plan)
         {
-            string date1 = date.ToString();
             try
             {
                 Payments payment = new Payments
@@ -683,7 +679,7 @@ namespace GymAndPAapp.ViewModels
                     TrainerName = trainername,
                     Amount = "€" + amount,
                     ClientName = username,
-                    Date = date1,
+                    Date = date,
                     PlanTitle = plan
                 };
                 await firebase.Child("Payments")
